@@ -113,7 +113,6 @@ namespace Microsoft.SharePoint
 
         public object this[string field]
         {
-            get { return fields[field]; }
             set { fields[field] = value; }
         }
 
