@@ -1,3 +1,5 @@
+using System;
+using System.ServiceModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -36,13 +38,21 @@ namespace WCFAddDataToList
             strBlogAuthor = txtbxBlogAuthor.Text;
 
             // The client takes its endpoint from the app's configuration; the call blocks the UI
-            // thread until the service replies, and if it throws, Close is skipped.
+            // thread until the service replies. A failed call aborts the channel and is shown.
             SPListServiceClient client = new SPListServiceClient();
 
-            //update Blog posting
-            client.updateBlog(strSPURL, strBlogTitle, strBlogContent, strBlogAuthor);
+            try
+            {
+                //update Blog posting
+                client.updateBlog(strSPURL, strBlogTitle, strBlogContent, strBlogAuthor);
 
-            client.Close();
+                client.Close();
+            }
+            catch (Exception ex) when (ex is CommunicationException || ex is TimeoutException)
+            {
+                client.Abort();
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void btnClear_Click(object sender, RoutedEventArgs e)
