@@ -1,11 +1,11 @@
 #!/bin/bash
-# Serves 001_UpdateSPList/src on http://127.0.0.1:$PORT (default 18080) with fastcgi-mono-server4
+# Serves UpdateSPList on http://127.0.0.1:$PORT (default 18080) with fastcgi-mono-server4
 # (on PORT+1) behind nginx. Given a command, runs it while the site is up, then stops both;
 # without one, serves until interrupted. SPSTUB_STORE (the stand-in's store folder) is handed on.
 set -e
 cd "$(dirname "$0")"
 PORT=${PORT:-18080}
-SITE=$PWD/001_UpdateSPList/src
+SITE=$PWD/UpdateSPList
 RUN=$(mktemp -d)
 trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$RUN"' EXIT
 fastcgi-mono-server4 /applications=/:"$SITE" /socket=tcp:127.0.0.1:$((PORT + 1)) &

@@ -52,7 +52,7 @@ public class BlogTests
     [Fact]
     public void ClientAddPostsEntriesThroughTheSite()
     {
-        string config = Path.Combine(Bin, "../../002_WCFAddDataToList/src/bin/WCFAddDataToList.exe.config");
+        string config = Path.Combine(Bin, "../../WCFAddDataToList/bin/WCFAddDataToList.exe.config");
         AppDomainSetup setup = new AppDomainSetup { ApplicationBase = Bin, ConfigurationFile = Path.GetFullPath(config) };
         AppDomain domain = AppDomain.CreateDomain("client", null, setup);
         Probe probe = (Probe)domain.CreateInstanceAndUnwrap(typeof(Probe).Assembly.FullName, typeof(Probe).FullName);
