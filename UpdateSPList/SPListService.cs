@@ -8,11 +8,11 @@ namespace UpdateSPList
     {
         public void updateBlog(string SPSite, string blogTitle, string blogContent, string blogAuthor)
         {
-            string strDashListRoot = SPSite;
+            string strSPURL = SPSite;
 
             SPSecurity.RunWithElevatedPrivileges(delegate ()
             {
-                using (SPSite site = new SPSite(strDashListRoot))
+                using (SPSite site = new SPSite(strSPURL))
                 {
                     using (SPWeb webTo = site.OpenWeb())
                     {
